@@ -198,8 +198,7 @@ namespace arduino_gen
       Decimal f;
       string t;
            
-      // Values from 999999 up to 1000000 fall to the Hz branch, so 999999 shows as "999999 Hz".
-      if (seFreq.Value > 999 && seFreq.Value < 999999) { t = " kHz"; f = (Decimal)seFreq.Value/1000;}
+      if (seFreq.Value > 999 && seFreq.Value <= 999999) { t = " kHz"; f = (Decimal)seFreq.Value/1000;}
       else if (seFreq.Value > 999999) { t = " MHz"; f = (Decimal)seFreq.Value/1000000;}
       else { t = " Hz"; f = (Decimal)seFreq.Value; } 
       
@@ -236,6 +235,7 @@ namespace arduino_gen
         {
           components.Dispose();
         }
+        mySerialPort.Dispose();
       }
       base.Dispose( disposing );
     }
