@@ -106,10 +106,8 @@ namespace arduino_gen
     void send_data(int data)
     {
          if (!(mySerialPort.IsOpen)) { return;}
-         int buf = data;
-         if (buf > 8000000) buf = 8000000; else if (buf < 1) buf = 1; 
-         string data_txt=buf.ToString();       
-         mySerialPort.WriteLine(data_txt + "\n\r");
+         if (data > 8000000) data = 8000000; else if (data < 1) data = 1; 
+         mySerialPort.WriteLine(data.ToString() + "\n\r");
     }
     
     void BtnOKClick(object sender, EventArgs e)
@@ -178,7 +176,7 @@ namespace arduino_gen
       // Frequency is slider position times step, e.g. rb5 at 500 gives 500 * 1000 = 500000 Hz.
       // Setting seFreq raises SeFreqValueChanged, which refreshes the label before the value is
       // sent.
-      seFreq.Value = (Decimal)(ak1.Value * fstep);            
+      seFreq.Value = ak1.Value * fstep;            
       send_data(System.Convert.ToInt32(seFreq.Value));
     }
     
@@ -188,7 +186,7 @@ namespace arduino_gen
     /// </summary>
     void Ak1ValueChanged(object sender, EventArgs e)
     {
-      seFreq.Value = (Decimal)(ak1.Value * fstep);            
+      seFreq.Value = ak1.Value * fstep;            
 
     }
     
@@ -198,9 +196,9 @@ namespace arduino_gen
       Decimal f;
       string t;
            
-      if (seFreq.Value > 999 && seFreq.Value <= 999999) { t = " kHz"; f = (Decimal)seFreq.Value/1000;}
-      else if (seFreq.Value > 999999) { t = " MHz"; f = (Decimal)seFreq.Value/1000000;}
-      else { t = " Hz"; f = (Decimal)seFreq.Value; } 
+      if (seFreq.Value > 999 && seFreq.Value <= 999999) { t = " kHz"; f = seFreq.Value/1000;}
+      else if (seFreq.Value > 999999) { t = " MHz"; f = seFreq.Value/1000000;}
+      else { t = " Hz"; f = seFreq.Value; } 
       
       lbFreq.Text = f.ToString() + t;
     }
@@ -212,14 +210,12 @@ namespace arduino_gen
     
     void BtnUrlClick(object sender, EventArgs e)
     {
-      string myBrowserPath = "https://www.pelsavia.com/all/";      //PELSAVIA STORE
-      System.Diagnostics.Process.Start(myBrowserPath); 
+      System.Diagnostics.Process.Start("https://www.pelsavia.com/all/");      //PELSAVIA STORE
     }
     
     void BtnDonateClick(object sender, EventArgs e)
     {
-      string Adr = "https://pelsavia.com/all/donate/";                //PELSAVIA DONATE
-        System.Diagnostics.Process.Start(Adr); 
+      System.Diagnostics.Process.Start("https://pelsavia.com/all/donate/");  //PELSAVIA DONATE
     }
     
     
