@@ -118,7 +118,7 @@ namespace arduino_gen
     /// Shared click handler for all six range buttons. Each branch keeps Minimum * fstep at or
     /// above 1 and Maximum * fstep at or below 8000000, the seFreq limits.
     /// </summary>
-    void Rb1Click(object sender, EventArgs e)
+    void RangeClick(object sender, EventArgs e)
     {
   
       
@@ -335,7 +335,7 @@ namespace arduino_gen
             this.rb6.TabIndex = 5;
             this.rb6.Text = "100kHz - 8MHz";
             this.rb6.UseVisualStyleBackColor = true;
-            this.rb6.Click += new System.EventHandler(this.Rb1Click);
+            this.rb6.Click += new System.EventHandler(this.RangeClick);
             // 
             // rb5
             // 
@@ -345,7 +345,7 @@ namespace arduino_gen
             this.rb5.TabIndex = 4;
             this.rb5.Text = "10kHz - 1MHz";
             this.rb5.UseVisualStyleBackColor = true;
-            this.rb5.Click += new System.EventHandler(this.Rb1Click);
+            this.rb5.Click += new System.EventHandler(this.RangeClick);
             // 
             // rb4
             // 
@@ -355,7 +355,7 @@ namespace arduino_gen
             this.rb4.TabIndex = 3;
             this.rb4.Text = "1kHz - 100kHz";
             this.rb4.UseVisualStyleBackColor = true;
-            this.rb4.Click += new System.EventHandler(this.Rb1Click);
+            this.rb4.Click += new System.EventHandler(this.RangeClick);
             // 
             // rb3
             // 
@@ -365,7 +365,7 @@ namespace arduino_gen
             this.rb3.TabIndex = 2;
             this.rb3.Text = "10Hz - 10kHz";
             this.rb3.UseVisualStyleBackColor = true;
-            this.rb3.Click += new System.EventHandler(this.Rb1Click);
+            this.rb3.Click += new System.EventHandler(this.RangeClick);
             // 
             // rb2
             // 
@@ -375,7 +375,7 @@ namespace arduino_gen
             this.rb2.TabIndex = 1;
             this.rb2.Text = "1Hz - 1kHz";
             this.rb2.UseVisualStyleBackColor = true;
-            this.rb2.Click += new System.EventHandler(this.Rb1Click);
+            this.rb2.Click += new System.EventHandler(this.RangeClick);
             // 
             // rb1
             // 
@@ -387,7 +387,7 @@ namespace arduino_gen
             this.rb1.TabStop = true;
             this.rb1.Text = "1Hz - 100Hz";
             this.rb1.UseVisualStyleBackColor = true;
-            this.rb1.Click += new System.EventHandler(this.Rb1Click);
+            this.rb1.Click += new System.EventHandler(this.RangeClick);
             // 
             // ak1
             // 
